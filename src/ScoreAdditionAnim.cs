@@ -1,0 +1,55 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScoreAdditionAnim : MonoBehaviour, ItemPool<GameObject>.IsItemAvailable
+{
+    [SerializeField] private GameObject explosionPrefab;
+    [SerializeField] private Transform explosionParent;
+    [SerializeField] private Text scoreAddtionText;
+
+    private ItemPool<GameObject> explosionPool;
+
+    private void Awake()
+    {
+        explosionPool = new ItemPool<GameObject>(1, 3, this);
+    }
+
+    public void ShowScoreAddtion(int scoreAddtion, bool trigCenter)
+    {
+        gameObject.SetActive(true);
+        scoreAddtionText.text = "+" + scoreAddtion; 
+        scoreAddtionText.transform.localPosition = Vector3.zero;
+        scoreAddtionText.transform.DOLocalMoveY(10, 0.5f).onComplete=
+            ()=>
+            {
+                gameObject.SetActive(false);
+            };
+        if(trigCenter)
+        {
+            ExplosionEffect();
+        }
+    }
+
+
+    private void ExplosionEffect()
+    {
+        GameObject exp = explosionPool.GetAvailableItem(0);
+        if(exp==null)
+        {
+            exp = Instantiate(explosionPrefab, explosionParent);
+            exp.transform.localPosition = Vector3.zero;
+            explosionPool.PushNewItemInstance(0, exp);
+        }
+        exp.SetActive(true);
+        exp.GetComponent<ParticleSystem>().Play();
+        exp.transform.DOLocalMoveX(0, 2).onComplete = () =>
+        {
+            exp.SetActive(false);
+        };
+    }
+    public bool IsItemAvailable(GameObject item)
+    {
+        return !item.activeSelf;
+    }
+}
