@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerBase : MonoBehaviour
+{
+    [SerializeField] private PlayerBoomSphereAnim boomSphereAnim;
+
+    private void OnGameOver()
+    {
+        boomSphereAnim.gameObject.SetActive(true);
+    }
+}

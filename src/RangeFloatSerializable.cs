@@ -1,0 +1,6 @@
+[System.Serializable]
+public class RangeFloatSerializable
+{
+    public float start;
+    public float end;
+}

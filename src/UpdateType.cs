@@ -1,0 +1,6 @@
+public enum UpdateType
+{
+    Update,
+    FixedUpdate,
+    LateUpdate,
+}
