@@ -164,7 +164,7 @@ public class BonusGenerator : MonoBehaviour
     {
         foreach (var prize in list)
         {
-            prize.Poll = 6;
+            prize.Poll = 0;
         }
     }
     private void AddPrizePoll(List<Prize> listPrizes, string key,int pollAddition)
