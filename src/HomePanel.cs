@@ -145,7 +145,7 @@ public class HomePanel : MonoBehaviour {
             PlayerWarehouse.TotalGamePlayRounds++;
             if (startedGames == 1 && GameInfo.LaunchTimes == 1)
             {
-                MainGameController.Instance.Play();
+                TipsPanel.GetPanel(tipsPanelPrefab, GetComponentInParent<Canvas>()).ShowPanel(MainGameController.Instance.Play);
             }
             else
             {
