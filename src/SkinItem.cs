@@ -19,12 +19,16 @@ public class SkinItem : MonoBehaviour
         {
             if (item.selected)
             {
-                item.selected = false;
-                item.SendMessage("OnSkinItemUnselected", item);
+                item.Select(false);
             }
         }
-        selected = true;
+        Select(true);
+    }
+
+    private void Select(bool value)
+    {
+        selected = value;
         PlayerSettingRW.SetPlayerValue("SkinTried_" + name, 1);
-        SendMessage("OnSkinItemSelected", this);
+        SendMessage(value ? "OnSkinItemSelected" : "OnSkinItemUnselected", this);
     }
 }
