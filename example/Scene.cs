@@ -83,7 +83,7 @@ public static class Scene
             "viewsGeneratorManager", viewsManager, "roadGenerator", roadGenerator, "roadConfig", stage,
             "gameHUD", Add<GameHUD>(hud, "scoreText", Add<Text>(Child(hud, "Score"))),
             "scoreAdditionAnim", Add<ScoreAdditionAnim>(scoreAnim, "explosionPrefab", Explosion(), "explosionParent",
-                scoreAnim.transform, "scoreAddtionText", Add<Text>(Child(scoreAnim, "Text"))),
+                canvas.transform, "scoreAddtionText", Add<Text>(Child(scoreAnim, "Text"))),
             "moneyAdditionAnim", Add<MoneyAdditionAnim>(moneyAnim, "explosionPrefab", Explosion(), "explosionParent", moneyAnim.transform),
             "skinPanel", Add<SkinPanel>(skinPanel, "ballSkins", skins, "stageSkins", stageSkins));
 
@@ -238,7 +238,7 @@ public static class Scene
         return Set(go.AddComponent<T>(), fields);
     }
 
-    private static T Set<T>(T target, params object[] fields)
+    public static T Set<T>(T target, params object[] fields)
     {
         for (int i = 0; i < fields.Length; i += 2)
         {
