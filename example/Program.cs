@@ -70,13 +70,13 @@ while (game.IsGaming && frames < 30 * 120)
             continue;
         }
         if (!touching.Add(c) || !c.enabled) continue;
-        string what = c.GetComponent<DoorCenter>() != null ? c.transform.parent.name + " door centre"
-            : c.GetComponent<ColorDoor>() != null ? c.name + " door"
-            : c.GetComponent<ExchangeBall>() != null ? c.name + " exchange ball"
-            : c.GetComponent<BonusDoor>() != null ? c.GetComponent<BonusDoor>().bonusType + " bonus door (" + c.GetComponent<BonusDoor>().bonus + ")"
-            : c.name;
+        var bonus = c.GetComponent<BonusDoor>();
+        string kind = c.GetComponent<DoorCenter>() != null ? "door centre" : ring ? "door"
+            : c.GetComponent<ExchangeBall>() != null ? "exchange ball" : bonus != null ? "bonus door" : c.name;
+        string what = bonus != null ? bonus.bonusType + " bonus door (" + bonus.bonus + ")" : kind == c.name ? kind
+            : (kind == "door centre" ? c.transform.parent.name : c.name) + " " + kind;
         Engine.Contact(ball.GetComponent<Collider>(), c);
-        seen.Add(what.Split(' ').Last());
+        seen.Add(kind);
         Say("meets " + what);
     }
 }
