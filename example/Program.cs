@@ -59,10 +59,11 @@ while (game.IsGaming && frames < 30 * 120)
     Engine.SetInput(false, Math.Abs(dx) < 0.1f ? null : new[] { dx < 0 ? KeyCode.A : KeyCode.D });
     Run(1);
 
-    foreach (var c in Object.FindObjectsOfType<Collider>().Where(c => c.gameObject != ball.gameObject && !c.CompareTag("Road") && flat(pos + ahead) > 0))
+    float step = flat(pos + ahead);
+    foreach (var c in Object.FindObjectsOfType<Collider>().Where(c => c.gameObject != ball.gameObject && !c.CompareTag("Road") && step > 0))
     {
-        float along = Dot(c.transform.position - pos, ahead) / flat(pos + ahead);
-        float side = (float)Math.Sqrt(Math.Max(0, flat(c.transform.position) * flat(c.transform.position) - along * along));
+        float along = Dot(c.transform.position - pos, ahead) / step, distance = flat(c.transform.position);
+        float side = (float)Math.Sqrt(Math.Max(0, distance * distance - along * along));
         bool ring = c.GetComponent<ColorDoor>() != null;
         if (Math.Abs(along) >= 0.5f || side >= (c.GetComponent<DoorCenter>() != null ? 0.4f : 0.9f) || ring && side < 0.4f)
         {
