@@ -131,8 +131,9 @@ public class RuleTests
     public void BonusRollsGiveOnlyThePrizesTheirWeightsAllow()
     {
         var game = Play.Start();
-        Assert.DoesNotContain(Rolls(), r => r.Key == BonusDoor.BonusType.GameOver);
-        Assert.All(Rolls(), r => Assert.True(r.Value < 10 || r.Key == BonusDoor.BonusType.Score && r.Value >= 20 && r.Value < 40));
+        var rolls = Rolls();
+        Assert.DoesNotContain(rolls, r => r.Key == BonusDoor.BonusType.GameOver);
+        Assert.All(rolls, r => Assert.True(r.Value < 10 || r.Key == BonusDoor.BonusType.Score && r.Value >= 20 && r.Value < 40));
 
         game = Play.Start(launches: 2, bestScore: 100);
         game.gameHUD.AddScore(300);
