@@ -107,7 +107,7 @@ public static class Scene
         var colorMark = Add<PlayerColorMark>(ball, "playerRenderer", Add<Renderer>(ball), "colorMark", mark);
         Add<PlayerBase>(ball, "boomSphereAnim", Add<PlayerBoomSphereAnim>(sphere, "playerColorMark", colorMark));
         Add<Renderer>(sphere, "sharedMaterial", Mat("_TintColor", new Color(1, 1, 1)));
-        var movement = Add<Playermovement>(ball, "updateType", UpdateType.Update);
+        var movement = Add<PlayerMovement>(ball, "updateType", UpdateType.Update);
         Add<PlayerRotate>(ball, "rotateSpeed", new Vector3(360, 0, 0), "playermovement", movement);
         Add<PlayerOnRoad>(ball);
         Add<PlayerExchangeRingEffect>(ball, "exchangeEffectSprite", Add<SpriteRenderer>(ring));

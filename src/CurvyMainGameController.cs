@@ -18,7 +18,7 @@ public class CurvyMainGameController : GameController
         set
         {
             playerSplineController.Speed = value;
-            player.GetComponent<Playermovement>().PlayerSplineSpeed = value;
+            player.GetComponent<PlayerMovement>().PlayerSplineSpeed = value;
         }
     }
 

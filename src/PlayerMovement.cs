@@ -3,7 +3,7 @@ using DG.Tweening;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Controllers;
 
-public class Playermovement : MonoBehaviour
+public class PlayerMovement : MonoBehaviour
 {
 	public float deltaXToSplineController;
 

@@ -6,7 +6,7 @@ public class PlayerRotate : MonoBehaviour
     Vector3 rotateSpeed;
 
     [SerializeField]
-    Playermovement playermovement;
+    PlayerMovement playermovement;
 
     float basePlayerSpeed = -1f;
 

@@ -39,7 +39,7 @@ public class RuleTests
     public void SwitchModeFlipsTheSideAndSpeedsUpOnAKey()
     {
         var game = Play.Start();
-        var movement = Play.Ball<Playermovement>();
+        var movement = Play.Ball<PlayerMovement>();
         Scene.Set(movement, "switchMode", true);
         Play.Frames(10);
         Engine.SetInput(true, null);
