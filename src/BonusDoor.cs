@@ -15,7 +15,7 @@ public class BonusDoor : MonoBehaviour
     public int bonus;
     public string bonusInfo;
 
-    Renderer rb;
+    Renderer doorRenderer;
     Color originColor;
     Vector3 originScale;
 
@@ -27,16 +27,16 @@ public class BonusDoor : MonoBehaviour
 
     void Awake()
     {
-        rb = GetComponent<Renderer>();
+        doorRenderer = GetComponent<Renderer>();
         originScale = transform.localScale;
-        originColor = rb.material.GetColor(colorName);
+        originColor = doorRenderer.material.GetColor(colorName);
     }
 
     void OnReset()
     {
         GetComponent<Collider>().enabled = true;
         transform.localScale = originScale;
-        rb.material.SetColor(colorName, originColor);
+        doorRenderer.material.SetColor(colorName, originColor);
         ShowQuestionMark(true);
     }
 
@@ -75,6 +75,6 @@ public class BonusDoor : MonoBehaviour
 
     public void DoColor(Color color)
     {
-        rb.material.DOColor(color, colorName, disappearTime);
+        doorRenderer.material.DOColor(color, colorName, disappearTime);
     }
 }

@@ -6,7 +6,7 @@ public class ColorDoor : MonoBehaviour
     public float disappearTime = 0.2f;
     public static int scoreAddition = 0;
 
-    private Renderer rb;
+    private Renderer doorRenderer;
     private Color originColor;
     private Vector3 originScale;
     private AudioSource bubbleAudio;
@@ -16,11 +16,11 @@ public class ColorDoor : MonoBehaviour
 
     private void Awake()
     {
-        rb = GetComponent<Renderer>();
+        doorRenderer = GetComponent<Renderer>();
         originScale = transform.localScale;
         bubbleAudio = GetComponent<AudioSource>();
 
-        originColor = rb.material.GetColor(colorName);
+        originColor = doorRenderer.material.GetColor(colorName);
     }
 
     private void OnReset()
@@ -28,7 +28,7 @@ public class ColorDoor : MonoBehaviour
 
         GetComponent<Collider>().enabled = true;
         transform.localScale = originScale;
-        rb.material.SetColor(colorName, originColor);
+        doorRenderer.material.SetColor(colorName, originColor);
     }
 
     private void OnTriggerEnter(Collider other)
@@ -78,7 +78,7 @@ public class ColorDoor : MonoBehaviour
             bubbleAudio.Play();
         }
 
-        rb.material.DOColor(fadeColor, colorName, disappearTime + 0.3f);
+        doorRenderer.material.DOColor(fadeColor, colorName, disappearTime + 0.3f);
         transform.parent.BroadcastMessage("OnPlayerTrigDoor", SendMessageOptions.DontRequireReceiver);
 
     }
