@@ -64,8 +64,8 @@ public class CurvyPointGenerator : MonoBehaviour
             float radian = Mathf.Deg2Rad * a;
             float x = radius * Mathf.Cos(radian);
             float y = radius * Mathf.Sin(radian);
-            Vector3 realPostion = (new Vector3(x, 0, y)) + center;
-            GenerateNewPoint(realPostion);
+            Vector3 realPosition = new Vector3(x, 0, y) + center;
+            GenerateNewPoint(realPosition);
             
         }
     }

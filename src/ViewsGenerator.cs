@@ -21,7 +21,7 @@ public class ViewsGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailabl
     private ItemPool<GameObject> viewsPool;
     private CurvySplineSegment lastCurvyPoint;
     private float generateViewTimer;
-    private float nextGenerateTimeInvertal = 1;
+    private float nextGenerateTimeInterval = 1;
 
     private void Awake()
     {
@@ -58,7 +58,7 @@ public class ViewsGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailabl
     private void TryGenerateView()
     {
         generateViewTimer += Time.deltaTime;
-        if(generateViewTimer>= nextGenerateTimeInvertal)
+        if(generateViewTimer>= nextGenerateTimeInterval)
         {
             GenerateView();
         }
@@ -88,7 +88,7 @@ public class ViewsGenerator : MonoBehaviour, ItemPool<GameObject>.IsItemAvailabl
             return;
         }
         generateViewTimer = 0;
-        nextGenerateTimeInvertal = this.RandomRange(randomViewConfig.generateTimeInterval.start,
+        nextGenerateTimeInterval = this.RandomRange(randomViewConfig.generateTimeInterval.start,
             randomViewConfig.generateTimeInterval.end);
 
         GameObject randomViewPrefab = viewsPool.GetAvailableItem(randomIndex);

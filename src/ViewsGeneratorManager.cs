@@ -18,10 +18,10 @@ public class ViewsGeneratorManager : MonoBehaviour
 
     public void InitGeneratePosition(float initPosition,float endPosition,int step,float delay,System.Action completed=null)
     {
-        var invert = (endPosition - initPosition) / step;
+        var interval = (endPosition - initPosition) / step;
         for (int j = 0; j < step; j++)
         {
-            splineController.AbsolutePosition = initPosition + (invert * j);
+            splineController.AbsolutePosition = initPosition + (interval * j);
             splineController.BroadcastMessage("Refresh");
             foreach (var generator in ViewGenerators)
             {
