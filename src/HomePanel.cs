@@ -29,13 +29,12 @@ public class HomePanel : MonoBehaviour {
         }
         set
         {
-            int valueToSet = value;
-            PlayerSettingRW.SetPlayerValue("HomeBallzBadge", valueToSet);
+            PlayerSettingRW.SetPlayerValue("HomeBallzBadge", value);
             var badgeTransform = ballzButton.transform.Find("Badge");
-            if (valueToSet > 0)
+            if (value > 0)
             {
                 badgeTransform.gameObject.SetActive(true);
-                badgeTransform.Find("Text").GetComponent<Text>().text = valueToSet.ToString();
+                badgeTransform.Find("Text").GetComponent<Text>().text = value.ToString();
             }
             else
             {

@@ -125,8 +125,7 @@ public class PlayerMovement : MonoBehaviour
 
             if (switchModeTimer >= switchIntervalFrame)
             {
-                var flag = Input.anyKeyDown || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began);
-                if (flag) 
+                if (Input.anyKeyDown || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began)) 
                 {
                     AudioManager.PlayEffect(speedUpEffect);
                     CurvyMainGameController.Instance.UpPlayersSpeed();
