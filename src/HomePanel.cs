@@ -84,7 +84,7 @@ public class HomePanel : MonoBehaviour {
         }
         else if (GameInfo.LaunchTimes > 1) //allow to popup ad AFTER first launching.
         {
-            AdManager.Instance.ShowAdmobBanner(GoogleMobileAds.Api.AdPosition.Bottom);
+            AdManager.Instance.ShowAdmobBanner(AdPosition.Bottom);
         }
     }
 
@@ -93,7 +93,7 @@ public class HomePanel : MonoBehaviour {
         if (args.AdsEventType == BTAdsEventArgs.EventType.OnCloseAd)
         {
             ((BTAdsVideoAd)sender).OnBTAdsEvent -= OnBTAdsEvent;
-            AdManager.Instance.ShowAdmobBanner(GoogleMobileAds.Api.AdPosition.Bottom);
+            AdManager.Instance.ShowAdmobBanner(AdPosition.Bottom);
         }
     }
 
@@ -125,7 +125,7 @@ public class HomePanel : MonoBehaviour {
             UpdateSkinBadge();
             if (GameInfo.LaunchTimes > 1) //allow to popup ad AFTER first launching.
             {
-                AdManager.Instance.ShowAdmobBanner(GoogleMobileAds.Api.AdPosition.Bottom);
+                AdManager.Instance.ShowAdmobBanner(AdPosition.Bottom);
             }
         });
         AdManager.Instance.CloseAdmobBanner(false);
